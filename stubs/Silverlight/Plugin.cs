@@ -118,6 +118,10 @@ namespace Silverlight
         // An exception that escapes the app goes to UnhandledException; left unhandled, it stops the app.
         void Run(Action action)
         {
+            if (app == null)
+            {
+                return;
+            }
             try
             {
                 action();
@@ -136,7 +140,7 @@ namespace Silverlight
         void Dispatch()
         {
             Queue<Action> queue = Deployment.Current.Dispatcher.Queue;
-            while (app != null && queue.Count > 0)
+            while (queue.Count > 0)
             {
                 Run(queue.Dequeue());
             }
