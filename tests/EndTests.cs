@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
@@ -45,7 +44,7 @@ namespace BubbleBreakers.Tests
             Assert.True(exited);
             Assert.NotSame(old, Application.Current);
             Assert.Equal("0", game.Text("TxtScore"));
-            Assert.All(Enumerable.Range(0, 400), n => Assert.Equal(Visibility.Visible, game.Ball(n / 20, n % 20).Visibility));
+            Assert.All(game.Balls, ball => Assert.Equal(Visibility.Visible, ball.Visibility));
         }
 
         [Fact]

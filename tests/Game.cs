@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -26,13 +27,19 @@ namespace BubbleBreakers.Tests
         public Game()
         {
             Plugin.Start();
-            SolidColorBrush[] balls = Enumerable.Range(0, 400).Select(n => (SolidColorBrush)Ball(n / 20, n % 20).Foreground).ToArray();
-            Brushes = new[] { Colors.Blue, Colors.Green, Colors.Red, Colors.Yellow }.Select(c => balls.First(b => b.Color.Equals(c))).ToArray();
+            SolidColorBrush[] brushes = Balls.Select(b => (SolidColorBrush)b.Foreground).ToArray();
+            Brushes = new[] { Colors.Blue, Colors.Green, Colors.Red, Colors.Yellow }.Select(c => brushes.First(b => b.Color.Equals(c))).ToArray();
         }
 
         public Page Page
         {
             get { return (Page)Application.Current.RootVisual; }
+        }
+
+        // Every ball "i j" of the board.
+        public IEnumerable<TextBlock> Balls
+        {
+            get { return Enumerable.Range(0, 400).Select(n => Ball(n / 20, n % 20)); }
         }
 
         public TextBlock Ball(int i, int j)
@@ -70,7 +77,7 @@ namespace BubbleBreakers.Tests
 
         public int Count(Color color)
         {
-            return Enumerable.Range(0, 400).Count(n => ((SolidColorBrush)Ball(n / 20, n % 20).Foreground).Color.Equals(color));
+            return Balls.Count(b => ((SolidColorBrush)b.Foreground).Color.Equals(color));
         }
     }
 }

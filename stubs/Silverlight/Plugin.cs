@@ -168,12 +168,12 @@ namespace Silverlight
         }
 
         // Paints the element at (x, y) px in tree order, a canvas's children by their ZIndex, so
-        // that what comes later lies on top.
-        void Paint(UIElement element, double x, double y, double width, double height)
+        // that what comes later lies on top; gives back the height painted.
+        double Paint(UIElement element, double x, double y, double width, double height)
         {
             if (element.Visibility == Visibility.Collapsed)
             {
-                return;
+                return 0;
             }
             Measure(element, ref width, ref height);
             Brush fill = element is Panel panel ? panel.Background : (element as Rectangle)?.Fill;
@@ -199,14 +199,10 @@ namespace Silverlight
             bool onCanvas = element is Canvas;
             foreach (UIElement item in onCanvas ? element.Items.OrderBy(item => item.ZIndex) : element.Items)
             {
-                Paint(item, x + (onCanvas ? item.Left : 0), y + (onCanvas ? item.Top : offset), width, height);
-                if (element is StackPanel && item.Visibility == Visibility.Visible)
-                {
-                    double itemWidth = width, itemHeight = height;
-                    Measure(item, ref itemWidth, ref itemHeight);
-                    offset += itemHeight;
-                }
+                double painted = Paint(item, x + (onCanvas ? item.Left : 0), y + (onCanvas ? item.Top : offset), width, height);
+                offset += element is StackPanel ? painted : 0;
             }
+            return height;
         }
 
         void Put(int column, int row, char letter, Color? letterColor, Color? background, UIElement element)
