@@ -354,7 +354,7 @@ namespace BubbleBreakers
                     // all rows shift 1 step
 
                     // check 1st column empty
-                    for(int k=1;k<=19;k++)
+                    for(int k=1;k<=1;k++)
                     {
                         bool boolempty=false;
                         for (int j = 0; j <= 19; j++)
@@ -364,8 +364,8 @@ namespace BubbleBreakers
                                 TextBlock t22 = (TextBlock)c1.FindName((k - 1).ToString() + " " + j.ToString());
 
                                 // Brush identity and visibility must both match for every cell
-                                // before index k-1 is treated as a duplicate left by the shift and
-                                // collapsed.
+                                // before index 0, the copy that the shift leaves behind, is
+                                // collapsed; other alike neighbours are real balls.
                                 if (t2.Foreground == t22.Foreground && t2.Visibility == t22.Visibility)
                                 {
                                     boolempty = true;
