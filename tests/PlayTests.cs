@@ -67,8 +67,8 @@ namespace BubbleBreakers.Tests
         public void ASecondClickClearsTheGroupForPointsAndTheBoardSettles()
         {
             Game game = new Game();
-            // Blue fills column 10 and the bottom ball of column 11; no two neighbours match elsewhere,
-            // though columns 8 and 9 are alike ball for ball.
+            // Blue fills column 10 and the bottom ball of column 11; columns 8 and 9 are alike ball for
+            // ball, side by side in pairs; no other two neighbours match.
             game.Fill((i, j) => i == 10 || (i, j) == (11, 19) ? Game.Blue : ((i == 8 ? 9 : i) + 2 * j) % 4);
             Brush[,] before = new Brush[20, 20];
             for (int i = 0; i < 20; i++)
