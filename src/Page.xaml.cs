@@ -102,9 +102,9 @@ namespace BubbleBreakers
                TbArr=new List<TextBlock>(); 
                    CheckNeighbours(tb);
                 
-                    if (TbArr.ToArray().Length > 1)
+                    if (TbArr.Count > 1)
                     {
-                        TxtTot.Text = TbArr.ToArray().Length.ToString();
+                        TxtTot.Text = TbArr.Count.ToString();
                         
                         // Stored before highlighting, because highlightBubbles replaces the
                         // Foreground of every member.
@@ -132,9 +132,9 @@ namespace BubbleBreakers
                 TbArr = new List<TextBlock>(); 
                 CheckNeighbours(tb);
 
-                if (TbArr.ToArray().Length > 1)
+                if (TbArr.Count > 1)
                 {
-                    TxtTot.Text = TbArr.ToArray().Length.ToString();
+                    TxtTot.Text = TbArr.Count.ToString();
                     selectedColor = (SolidColorBrush)tb.Foreground;
                     highlightBubbles();
                     CalculateProj();
@@ -148,7 +148,7 @@ namespace BubbleBreakers
                 }
 
             }
-            else if (TbArr.Contains(tb) == true && TbArr.ToArray().Length > 1)
+            else if (TbArr.Contains(tb) == true && TbArr.Count > 1)
             {
                 // remove booles 
                 // convert no of boll claculate bubble points
@@ -203,13 +203,13 @@ namespace BubbleBreakers
 		}
 
             int multiple=1;
-            if(TbArr.ToArray().Length>5)
+            if(TbArr.Count>5)
             {
                 // Integer division, so sizes 6..9 still give 1 and 10..14 give 2.
-                multiple=(TbArr.ToArray().Length/5);
+                multiple=(TbArr.Count/5);
             }
             
-            score = color * TbArr.ToArray().Length*(multiple);
+            score = color * TbArr.Count*(multiple);
             this.TxtProj.Text = score.ToString(); 
             
         }
@@ -300,7 +300,7 @@ namespace BubbleBreakers
                                            
                     CheckNeighbours(t1);
                 
-                    if (TbArr.ToArray().Length > 1)
+                    if (TbArr.Count > 1)
                     {
                         // if found one return that game not ended 
                         return false;
