@@ -241,8 +241,8 @@ namespace BubbleBreakers
                 item.Visibility = Visibility.Collapsed;
 
                 string[] data = item.Name.Split(' ');
-                int row = Convert.ToInt32(data[0]);
-                int column = Convert.ToInt32(data[1]);
+                int column = Convert.ToInt32(data[0]);
+                int row = Convert.ToInt32(data[1]);
             }
 
             // Cleared before formatBoard and the later steps. ChkIsGameOver replaces TbArr while
@@ -476,73 +476,73 @@ namespace BubbleBreakers
         /// </summary>
         private void CheckNeighbours(TextBlock t)
         {
-            //find right
+            //find below
             string[] data = t.Name.Split(' ');
-            int row = Convert.ToInt32(data[0]);
-            int column = Convert.ToInt32(data[1]);            
-            TextBlock tright = (TextBlock)c1.FindName(row.ToString() + " " + (column + 1).ToString());
-            if (c1.Children.Contains(tright))
+            int column = Convert.ToInt32(data[0]);
+            int row = Convert.ToInt32(data[1]);            
+            TextBlock neighbour = (TextBlock)c1.FindName(column.ToString() + " " + (row + 1).ToString());
+            if (c1.Children.Contains(neighbour))
             {
-                if (t.Foreground == tright.Foreground)
+                if (t.Foreground == neighbour.Foreground)
                 {                    
                     // For 4 directions of a bubble
-                    if (TbArr.Contains(tright) == false)
+                    if (TbArr.Contains(neighbour) == false)
                     {
-                        if (tright.Visibility != Visibility.Collapsed)
+                        if (neighbour.Visibility != Visibility.Collapsed)
                         {
-                            TbArr.Add(tright);
-                            CheckNeighbours(tright);
+                            TbArr.Add(neighbour);
+                            CheckNeighbours(neighbour);
                         }
                     }
                 }
                 
             }
-            tright = (TextBlock)c1.FindName(row.ToString() + " " + (column - 1).ToString());
-            if (c1.Children.Contains(tright))
+            neighbour = (TextBlock)c1.FindName(column.ToString() + " " + (row - 1).ToString());
+            if (c1.Children.Contains(neighbour))
             {
-                if (t.Foreground == tright.Foreground)
+                if (t.Foreground == neighbour.Foreground)
                 {
                     // For 4 directions of a bubble
-                    if (TbArr.Contains(tright) == false)
+                    if (TbArr.Contains(neighbour) == false)
                     {
-                        if (tright.Visibility != Visibility.Collapsed)
+                        if (neighbour.Visibility != Visibility.Collapsed)
                         {
-                            TbArr.Add(tright);
-                            CheckNeighbours(tright);
+                            TbArr.Add(neighbour);
+                            CheckNeighbours(neighbour);
                         }
                     }
                 }
 
             }
-            tright = (TextBlock)c1.FindName((row + 1).ToString() + " " + column.ToString());
-            if (c1.Children.Contains(tright))
+            neighbour = (TextBlock)c1.FindName((column + 1).ToString() + " " + row.ToString());
+            if (c1.Children.Contains(neighbour))
             {
-                if (t.Foreground == tright.Foreground)
+                if (t.Foreground == neighbour.Foreground)
                 {
                     // For 4 directions of a bubble
-                    if (TbArr.Contains(tright) == false)
+                    if (TbArr.Contains(neighbour) == false)
                     {
-                        if (tright.Visibility != Visibility.Collapsed)
+                        if (neighbour.Visibility != Visibility.Collapsed)
                         {
-                            TbArr.Add(tright);
-                            CheckNeighbours(tright);
+                            TbArr.Add(neighbour);
+                            CheckNeighbours(neighbour);
                         }
                     }
                 }
 
             }
-            tright = (TextBlock)c1.FindName((row - 1).ToString() + " " + column.ToString());
-            if (c1.Children.Contains(tright))
+            neighbour = (TextBlock)c1.FindName((column - 1).ToString() + " " + row.ToString());
+            if (c1.Children.Contains(neighbour))
             {
-                if (t.Foreground == tright.Foreground)
+                if (t.Foreground == neighbour.Foreground)
                 {
                     // For 4 directions of a bubble
-                    if (TbArr.Contains(tright) == false)
+                    if (TbArr.Contains(neighbour) == false)
                     {
-                        if (tright.Visibility != Visibility.Collapsed)
+                        if (neighbour.Visibility != Visibility.Collapsed)
                         {
-                            TbArr.Add(tright);
-                            CheckNeighbours(tright);
+                            TbArr.Add(neighbour);
+                            CheckNeighbours(neighbour);
                         }
                     }
                 }
