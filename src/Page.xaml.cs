@@ -319,22 +319,22 @@ namespace BubbleBreakers
         /// </summary>
         private void shiftRight()
         {           
-            // rows from 19 to 1
+            // columns from 19 to 1
             for (int i = 19; i > 0; i--)
             {
-                // get testblock in current row, last column
+                // get textblock in current column, last row
                 TextBlock t1 = (TextBlock)c1.FindName(i.ToString() + " " + "19");
 
                 // if collapsed need shifting start
                 if (t1.Visibility == Visibility.Collapsed)
                 {
                     noofcols++;
-                    // shif each row right
+                    // shift each column right
 
-                    // x-> zero based; row position 
+                    // x-> zero based; column position 
                     for (int x = i; x > 0; x--)
                     {
-                        // y -> zero based; column position
+                        // y -> zero based; row position
                         for (int y = 19; y >= 0; y--)
                         {
                             // shifting one by one
@@ -394,7 +394,7 @@ namespace BubbleBreakers
             bool boolrecall = false;
             for (int i = 19; i > 0; i--)
             {
-                // get testblock in current row, last column
+                // get textblock in current column, last row
                 TextBlock t1 = (TextBlock)c1.FindName(i.ToString() + " " + "19");
                 TextBlock t2 = (TextBlock)c1.FindName((i-1).ToString() + " " + "19");
 
