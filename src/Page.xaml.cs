@@ -431,7 +431,7 @@ namespace BubbleBreakers
                         int row = Convert.ToInt32(tempsplit[1]);
                         int column = Convert.ToInt32(tempsplit[0]);
 
-                        for (int k = row; k >= 0; k--) //step1
+                        for (int k = row; k >= 0; k--)
                         {
                             TextBlock t2 = (TextBlock)c1.FindName(column.ToString() + " " + k.ToString());
                             if (t2.Visibility == Visibility.Collapsed)
