@@ -232,7 +232,7 @@ namespace BubbleBreakers
 
         /// <summary>
         /// Clears the group and then settles the board in order: drop down, close empty columns,
-        /// refill the top cell of each column, and test for game over.
+        /// refill the bottom cell of each column, and test for game over.
         /// </summary>
         private void deleteBubbles()
         {            
